@@ -56,6 +56,7 @@ namespace Quatevia.LeddaHad.Common
                         fichierLog = "log-query.txt";
 
                     appender.File = reperLog + fichierLog;
+                    appender.ActivateOptions();
                  }
             }
             catch (System.Exception exc) { throw exc; }
