@@ -102,12 +102,13 @@ namespace LEDDA_HAD
             }
         }
 
+        /// <summary>
+        /// Le paramétrage s'ouvre sans boucle modale : Application.Exit, appelé après sa validation,
+        /// termine alors aussi la boucle de messages de la fenêtre principale sous Mono.
+        /// </summary>
         private void btnParametrage_Click(object sender, EventArgs e)
         {
-            using (Param parametrage = new Param())
-            {
-                parametrage.ShowDialog(this);
-            }
+            new Param().Show(this);
         }
 
         private void btnQuitter_Click(object sender, EventArgs e)
