@@ -77,6 +77,21 @@ namespace Quatevia.LeddaHad.Tests
         }
 
         [Fact]
+        public void TirageDUnSeulCandidatLePrend()
+        {
+            ArchivePmsi archive = this.Transmettre(this._archives, "dgf", true);
+            TraitementRPSS traitement = this.Traitement("dgf", "12");
+            // Seul le quatrième séjour se termine en 2023.
+            traitement.AnneeSor = "2023";
+            traitement.Traitement(30);
+
+            Assert.Equal(1, traitement.Nbsejour);
+            Assert.Equal(2, traitement.Nbsequence);
+            Assert.Equal(archive.Sejours[3], Assert.Single(traitement.Dslistrpss.RPSS.Rows.Cast<ListeRPSS.RPSSRow>()).NumRPSS);
+            Assert.Equal(3, File.ReadAllLines(this._travail + ConfigurationManager.AppSettings["NOM_FIC_CTL"]).Length);
+        }
+
+        [Fact]
         public void EchecsLevesAvecLeurMessage()
         {
             TraitementRPSS traitement = this.Traitement("dgf", "12");

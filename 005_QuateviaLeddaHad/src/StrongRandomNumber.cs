@@ -27,10 +27,9 @@ namespace Quatevia.LeddaHad
         /// <returns></returns>
         public static IEnumerable<int> Between(int minimumValue, int maximumValue)
         {
-            // The count of values returned equals maximumValue - minimumValue, not the size of the
-            // range; equal bounds give an empty list and a lower maximum throws on the negative
-            // array size.
-            var randomNumber = new byte[maximumValue - minimumValue];
+            // One value for each number of the range; a maximum one below the minimum gives an
+            // empty list.
+            var randomNumber = new byte[maximumValue - minimumValue + 1];
             _generator.GetBytes(randomNumber);
 
             List<int> listeNb = new List<int>();
