@@ -71,8 +71,9 @@ namespace Quatevia.LeddaHad.Tests
             this._base.CreationNouvelleTable("CREATE TABLE S (NOM varchar(5), N integer)");
             List<DbType> types = new List<DbType> { DbType.String, DbType.Int32 };
 
-            this._base.InsertionParFichier("INSERT INTO S VALUES (?,?)", Fichier("A;1", " ; "), types);
-            this._base.InsertionParFichier("INSERT INTO S VALUES (?,?)", Fichier("B|2"), types, "|");
+            // Une ligne courte ne reprend pas les valeurs de la précédente.
+            this._base.InsertionParFichier("INSERT INTO S VALUES (?,?)", Fichier("A;1", "Z", " ; "), types);
+            this._base.InsertionParFichier("INSERT INTO S VALUES (?,?)", Fichier("B|2", "Y"), types, "|");
             this._base.InsertionParFichier("INSERT INTO S VALUES (?,?)", Fichier("xxC  03"), new int[] { 3, 6 }, new int[] { 3, 2 });
 
             List<List<object>> lignes = this._base.Selection("SELECT NOM, N FROM S ORDER BY NOM");
@@ -80,9 +81,11 @@ namespace Quatevia.LeddaHad.Tests
             Assert.Equal(new object[] { "A", 1L }, lignes[1].ToArray());
             Assert.Equal(new object[] { "B", 2L }, lignes[2].ToArray());
             Assert.Equal(new object[] { "C", 3L }, lignes[3].ToArray());
+            Assert.Equal(new object[] { "Y", DBNull.Value }, lignes[4].ToArray());
+            Assert.Equal(new object[] { "Z", DBNull.Value }, lignes[5].ToArray());
 
             Assert.ThrowsAny<Exception>(() => this._base.InsertionParFichier("INSERT INTO S VALUES (?,?)", Fichier("D;4", "E;5;6"), types));
-            Assert.Equal(4, this._base.SelectionCount("SELECT COUNT(*) FROM S"));
+            Assert.Equal(6, this._base.SelectionCount("SELECT COUNT(*) FROM S"));
         }
     }
 }

@@ -270,8 +270,8 @@ namespace Quatevia.LeddaHad.DAL
                     String[] ligne_Cute = ligne.Split(";".ToCharArray());                  
                     int compteur = 0;
                     // A line with more fields than listType throws on listType[compteur] and rolls
-                    // back everything. A line with fewer fields leaves the remaining parameters
-                    // holding the previous line's values.
+                    // back everything. A line with fewer fields gets its missing fields as blank
+                    // ones.
                     foreach (String val in ligne_Cute)
                     {
                         // A blank field becomes NULL for typed columns. String columns keep an
@@ -285,6 +285,10 @@ namespace Quatevia.LeddaHad.DAL
                             _cmd.Parameters[compteur].Value = val.Trim();
                         }
                         compteur++;
+                    }
+                    for (; compteur < listType.Count; compteur++)
+                    {
+                        _cmd.Parameters[compteur].Value = listType[compteur] != DbType.String ? (object)DBNull.Value : String.Empty;
                     }
                     // Zero affected rows is treated as a failed insert and aborts the whole
                     // import.
@@ -300,7 +304,10 @@ namespace Quatevia.LeddaHad.DAL
             {
                 // Rolled back before logging, so nothing from the file stays in the table when the
                 // exception propagates.
-                _SQLiteTransaction.Rollback();
+                if (_SQLiteTransaction != null)
+                {
+                    _SQLiteTransaction.Rollback();
+                }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
             }
@@ -367,6 +374,10 @@ namespace Quatevia.LeddaHad.DAL
                         }
                         compteur++;
                     }
+                    for (; compteur < listType.Count; compteur++)
+                    {
+                        _cmd.Parameters[compteur].Value = listType[compteur] != DbType.String ? (object)DBNull.Value : String.Empty;
+                    }
                     if (_cmd.ExecuteNonQuery() == 0)
                     {
                         throw new Exception(String.Format(MessageErreur.ERR_INSERTION_TABLE, _cmd.CommandText + _cmd.Parameters.ToString()));
@@ -377,7 +388,10 @@ namespace Quatevia.LeddaHad.DAL
             }
             catch (Exception ex)
             {
-                _SQLiteTransaction.Rollback();
+                if (_SQLiteTransaction != null)
+                {
+                    _SQLiteTransaction.Rollback();
+                }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
             }
@@ -445,7 +459,10 @@ namespace Quatevia.LeddaHad.DAL
             }
             catch (Exception ex)
             {
-                _SQLiteTransaction.Rollback();
+                if (_SQLiteTransaction != null)
+                {
+                    _SQLiteTransaction.Rollback();
+                }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
             }
@@ -566,7 +583,10 @@ namespace Quatevia.LeddaHad.DAL
             }
             catch (Exception ex)
             {
-                _SQLiteTransaction.Rollback();
+                if (_SQLiteTransaction != null)
+                {
+                    _SQLiteTransaction.Rollback();
+                }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
             }
@@ -613,7 +633,10 @@ namespace Quatevia.LeddaHad.DAL
             }
             catch (Exception ex)
             {
-                _SQLiteTransaction.Rollback();
+                if (_SQLiteTransaction != null)
+                {
+                    _SQLiteTransaction.Rollback();
+                }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
             }
@@ -658,7 +681,10 @@ namespace Quatevia.LeddaHad.DAL
             }
             catch (Exception ex)
             {
-                _SQLiteTransaction.Rollback();
+                if (_SQLiteTransaction != null)
+                {
+                    _SQLiteTransaction.Rollback();
+                }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
             }
@@ -706,7 +732,10 @@ namespace Quatevia.LeddaHad.DAL
             }
             catch (Exception ex)
             {
-                _SQLiteTransaction.Rollback();
+                if (_SQLiteTransaction != null)
+                {
+                    _SQLiteTransaction.Rollback();
+                }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
             }
@@ -765,7 +794,10 @@ namespace Quatevia.LeddaHad.DAL
             }
             catch (Exception ex)
             {
-                _SQLiteTransaction.Rollback();
+                if (_SQLiteTransaction != null)
+                {
+                    _SQLiteTransaction.Rollback();
+                }
                 new LeddaException(ex.Message, ex, _cmd.CommandText);
                 throw ex;
             }
@@ -829,7 +861,10 @@ namespace Quatevia.LeddaHad.DAL
             }
             catch (Exception ex)
             {
-                _SQLiteTransaction.Rollback();
+                if (_SQLiteTransaction != null)
+                {
+                    _SQLiteTransaction.Rollback();
+                }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
             }
