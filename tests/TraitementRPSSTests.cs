@@ -92,6 +92,21 @@ namespace Quatevia.LeddaHad.Tests
         }
 
         [Fact]
+        public void LocalisationDUneArchiveSansTraNeGardePasCeluiDeLaPrecedente()
+        {
+            Archiveold localisation = new Archiveold { RepertoireTravailSignature = this._travail };
+            localisation.LocaliserArchiveSign(new ArchivePmsi(this._archives, "dgf", true).Chemin + ".in.zip");
+            ArchivePmsi suivante = new ArchivePmsi(this._repertoire, "oqn", false);
+            using (ZipArchive sortie = ZipFile.Open(suivante.Chemin + ".out.zip", ZipArchiveMode.Update))
+            {
+                sortie.GetEntry(ArchivePmsi.Finess + ".2024.12.tra").Delete();
+            }
+            localisation.LocaliserArchiveSign(suivante.Chemin + ".in.zip");
+
+            Assert.Null(localisation.FichierTra);
+        }
+
+        [Fact]
         public void EchecsLevesAvecLeurMessage()
         {
             TraitementRPSS traitement = this.Traitement("dgf", "12");

@@ -491,8 +491,8 @@ namespace Quatevia.LeddaHad.SERVICE
             try
             {
                 // When several files share a suffix, the last one returned by the listing is kept;
-                // a field with no match keeps its earlier value, which may come from a previous
-                // archive.
+                // a field with no match stays null.
+                _fichierrapss = _fichierrpss = _fichierehpa = _fichiertra = null;
                 foreach (string curFile in Directory.GetFiles(_repertoireTravailSignature))
                 {
                     FileInfo fi = new FileInfo(curFile);
