@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using Quatevia.ePOP3;
 using Quatevia.LeddaHad.Common;
 using Quatevia.LeddaHad.SERVICE;
@@ -89,6 +91,16 @@ namespace Quatevia.LeddaHad.Tests
             Assert.Equal(2, traitement.Nbsequence);
             Assert.Equal(archive.Sejours[3], Assert.Single(traitement.Dslistrpss.RPSS.Rows.Cast<ListeRPSS.RPSSRow>()).NumRPSS);
             Assert.Equal(3, File.ReadAllLines(this._travail + ConfigurationManager.AppSettings["NOM_FIC_CTL"]).Length);
+        }
+
+        [Fact]
+        public void TirageAuSortAtteintToutLIntervalle()
+        {
+            MethodInfo entre = typeof(TraitementRPSS).Assembly.GetType("Quatevia.LeddaHad.StrongRandomNumber").GetMethod("Between");
+            List<int> valeurs = ((IEnumerable<int>)entre.Invoke(null, new object[] { 0, 999 })).ToList();
+
+            Assert.All(valeurs, v => Assert.InRange(v, 0, 999));
+            Assert.True(valeurs.Distinct().Count() > 256);
         }
 
         [Fact]

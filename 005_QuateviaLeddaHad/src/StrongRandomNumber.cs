@@ -29,22 +29,27 @@ namespace Quatevia.LeddaHad
         {
             // One value for each number of the range; a maximum one below the minimum gives an
             // empty list.
-            var randomNumber = new byte[maximumValue - minimumValue + 1];
+            var randomNumber = new byte[4 * (maximumValue - minimumValue + 1)];
             _generator.GetBytes(randomNumber);
 
             List<int> listeNb = new List<int>();
 
-            for (var i = 0; i < randomNumber.Length; i++)
+            for (var i = 0; i < randomNumber.Length; i += 4)
             {
-                var asDouble = Convert.ToDouble(randomNumber[i]);
-                // Each byte is scaled to 0..1 and nudged just below 1, so byte 255 gives
-                // floor(0.99999999999 * range) = range - 1 and the result stays within
-                // minimumValue..maximumValue.
-                var multiplier = Math.Max(0, (asDouble / 255d) - 0.00000000001d);
-                var range = maximumValue - minimumValue + 1;
-                // Example: minimum 1, maximum 6, byte 128: 128/255 is about 0.502, times range 6
-                // is 3.01, floor gives 3, value 4.
-                var randomValueInRange = Math.Floor(multiplier * range);
+                var range = (uint)(maximumValue - minimumValue + 1);
+                // Four bytes give a number below 2^32. The last 2^32 mod range numbers do not
+                // fill a whole block of range values, so such a number is drawn again and every
+                // value of the range stays equally likely.
+                var excess = (uint.MaxValue % range + 1) % range;
+                var asUInt = BitConverter.ToUInt32(randomNumber, i);
+                while (asUInt > uint.MaxValue - excess)
+                {
+                    var redraw = new byte[4];
+                    _generator.GetBytes(redraw);
+                    asUInt = BitConverter.ToUInt32(redraw, 0);
+                }
+                // Example: minimum 1, maximum 6, number 128: 128 mod 6 is 2, value 3.
+                var randomValueInRange = asUInt % range;
                 listeNb.Add((int)(minimumValue + randomValueInRange));
             }
 
