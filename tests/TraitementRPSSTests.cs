@@ -135,6 +135,11 @@ namespace Quatevia.LeddaHad.Tests
             new ArchivePmsi(this._archives, "oqn", false);
             Assert.StartsWith("Le dossier indiqué ne comporte pas l' « archive PMSI » qui correspond", Assert.Throws<LeddaInfoException>(() => traitement.Traitement(30)).Message);
 
+            // Le fichier d'échange ne peut être écrit dans un répertoire de sauvegarde absent.
+            traitement.RepertoireArchivePaprica = this._repertoire;
+            traitement.Emplacementsauvegarde = this._repertoire + "absent" + Path.DirectorySeparatorChar;
+            Assert.Equal(Message.IMP_CREER_FICHIER_SEC, Assert.Throws<LeddaException>(() => traitement.Traitement(30)).Message);
+
             traitement.RepertoireArchivePaprica = "";
             Assert.StartsWith("Vous devez sélectionner le répertoire", Assert.Throws<LeddaInfoException>(() => traitement.Traitement(30)).Message);
 

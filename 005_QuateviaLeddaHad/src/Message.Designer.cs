@@ -103,6 +103,15 @@ namespace Quatevia.LeddaHad {
         }
         
         /// <summary>
+        ///   Recherche une chaîne localisée semblable à Impossible de créer le fichier d&apos;échange sécurisé.
+        /// </summary>
+        public static string IMP_CREER_FICHIER_SEC {
+            get {
+                return ResourceManager.GetString("IMP_CREER_FICHIER_SEC", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Recherche une chaîne localisée semblable à Impossible de créer la table RAPSS.
         /// </summary>
         public static string IMP_CREER_TABLE_RAPSS {

@@ -62,8 +62,7 @@ namespace Quatevia.LeddaHad.SERVICE
         #region Declare externe
 
         /// <summary>
-        /// Native routine that builds the secured exchange file. Its returned status is not checked
-        /// by the caller.
+        /// Native routine that builds the secured exchange file. It returns 0 on success.
         /// </summary>
         [DllImport("echsecur.dll", CallingConvention = CallingConvention.StdCall)]
         public static extern int creer_ficsec(string sSigProduit,
@@ -242,7 +241,10 @@ namespace Quatevia.LeddaHad.SERVICE
                 // The list of files is passed as one string with the control file and the Ehpa
                 // file separated by a newline. The control file must exist first, which is why
                 // ConstruireCtlRPSS runs before this call.
-                creer_ficsec("<PRODUCT_SIGNATURE>", _nomfichierzipsecu, _nomfichiersecu + Environment.NewLine + _archive.FichierEhpa);
+                if (creer_ficsec("<PRODUCT_SIGNATURE>", _nomfichierzipsecu, _nomfichiersecu + Environment.NewLine + _archive.FichierEhpa) != 0)
+                {
+                    throw new LeddaException(Message.IMP_CREER_FICHIER_SEC, null, "GenerationFichierSecurise");
+                }
             }
             catch (Exception)
             {
