@@ -267,6 +267,9 @@ namespace Quatevia.LeddaHad.SERVICE
             StreamReader sr2 = null;
             StreamWriter sw3 = null;
             StreamReader sr3 = null;
+            StreamReader srATrg = null;
+            StreamReader srArt = null;
+            StreamReader srAfictra = null;
             try
             {
                 // A base left by an earlier run has to be removed, because the CREATE TABLE
@@ -358,7 +361,7 @@ namespace Quatevia.LeddaHad.SERVICE
                     latrg.Add(new Format("ANNEESORSOUSSEQ", 4, DbType.String));
                     latrg.Add(new Format("NBJSOUSSEQ", 4, DbType.String));
 
-                    StreamReader srATrg = new StreamReader(_repertoireTravail + "rapss.tmp");
+                    srATrg = new StreamReader(_repertoireTravail + "rapss.tmp");
 
                     if (!_base.InsertionParFichierParFormat(Requete.INSERT_TAB_RAPSS, srATrg, latrg))
                     {
@@ -377,7 +380,7 @@ namespace Quatevia.LeddaHad.SERVICE
                     lart.Add(new Format("DATEFINSEQ", 8, DbType.DateTime));
                     lart.Add(new Format("MODESORTIE", 1, DbType.String));
 
-                    StreamReader srArt = new StreamReader(_repertoireTravail + "rpss.tmp");
+                    srArt = new StreamReader(_repertoireTravail + "rpss.tmp");
 
                     if (!_base.InsertionParFichierParFormat(Requete.INSERT_TAB_RPSS, srArt, lart))
                     {
@@ -411,7 +414,7 @@ namespace Quatevia.LeddaHad.SERVICE
                     lifictra.Add(new Format("DATEFINSEQ", 8, DbType.DateTime));
                     lifictra.Add(new Format("MODESORTIE", 1, DbType.String));
 
-                    StreamReader srAfictra = new StreamReader(_repertoireTravail + "tra.tmp");
+                    srAfictra = new StreamReader(_repertoireTravail + "tra.tmp");
 
                     if (!_base.InsertionParFichierParFormat("INSERT INTO FICTRA (NUMSEJ,NUMSEQTIELSEJHAD,NUMSEQDSSEJ,DATEDEB,DATEFIN, DATEFINSEQ,MODESORTIE) values (?,?,?,?,?,?,?)", srAfictra, lifictra))
                     {
@@ -464,7 +467,7 @@ namespace Quatevia.LeddaHad.SERVICE
                     latrg.Add(new Format("ANNEESORSOUSSEQ", 4, DbType.String));
                     latrg.Add(new Format("NBJSOUSSEQ", 4, DbType.String));
 
-                    StreamReader srATrg = new StreamReader(_repertoireTravail + "rapss.tmp");
+                    srATrg = new StreamReader(_repertoireTravail + "rapss.tmp");
 
                     if (!_base.InsertionParFichierParFormat(Requete.INSERT_TAB_RAPSS, srATrg, latrg))
                     {
@@ -481,7 +484,7 @@ namespace Quatevia.LeddaHad.SERVICE
                     lart.Add(new Format("DATEFINSEQ", 8, DbType.DateTime));
                     lart.Add(new Format("MODESORTIE", 1, DbType.String));
 
-                    StreamReader srArt = new StreamReader(_repertoireTravail + "rpss.tmp");
+                    srArt = new StreamReader(_repertoireTravail + "rpss.tmp");
 
                     if (!_base.InsertionParFichierParFormat(Requete.INSERT_TAB_RPSS, srArt, lart))
                     {
@@ -515,7 +518,7 @@ namespace Quatevia.LeddaHad.SERVICE
                     lifictra.Add(new Format("DATEFINSEQ", 8, DbType.DateTime));
                     lifictra.Add(new Format("MODESORTIE", 1, DbType.String));
 
-                    StreamReader srAfictra = new StreamReader(_repertoireTravail + "tra.tmp");
+                    srAfictra = new StreamReader(_repertoireTravail + "tra.tmp");
 
                     if (!_base.InsertionParFichierParFormat("INSERT INTO FICTRA (NUMSEJ,NUMSEQTIELSEJHAD,NUMSEQDSSEJ,DATEDEB,DATEFIN, DATEFINSEQ,MODESORTIE) values (?,?,?,?,?,?,?)", srAfictra, lifictra))
                     {
@@ -572,6 +575,21 @@ namespace Quatevia.LeddaHad.SERVICE
                 if (sr3 != null)
                 {
                     sr3.Close();
+                }
+
+                if (srATrg != null)
+                {
+                    srATrg.Close();
+                }
+
+                if (srArt != null)
+                {
+                    srArt.Close();
+                }
+
+                if (srAfictra != null)
+                {
+                    srAfictra.Close();
                 }
 
             }
@@ -641,9 +659,8 @@ namespace Quatevia.LeddaHad.SERVICE
                     // Doubling the quotes escapes the stay number inside the double-quoted SQL
                     // literal. Rows with an empty sequence number are left out.
                     lstLigneARecuperer = TransformeEnListString(_base.Selection(String.Format("SELECT NOLIGNE FROM RPSS WHERE NUMSEJHAD = \"{0}\" AND numseqsejHAD != ''", str.Replace("\"", "\"\""))));
-                    // The sort is on strings, so "10" comes before "9". Lines appear in text
-                    // order, not in file order.
-                    lstLigneARecuperer.Sort();
+                    // The sort is on line numbers, so lines appear in file order.
+                    lstLigneARecuperer.Sort((a, b) => Convert.ToInt32(a).CompareTo(Convert.ToInt32(b)));
                     _nbsequence += lstLigneARecuperer.Count;
                     foreach (string str2 in lstLigneARecuperer)
                     {
