@@ -133,6 +133,9 @@ namespace LEDDA_HAD
                             // becomes an empty field.
                             _leFichier.WriteLine(string.Format(_leFormat, attributs));
                         }
+                        // A write error when the last lines reach the disk is shown like any other
+                        // export error.
+                        _leFichier.Flush();
                     }
                     catch (Exception ex)
                     {
@@ -144,7 +147,6 @@ namespace LEDDA_HAD
                     finally
                     {
                         //fermeture des fichiers
-                        _leFichier.Flush();
                         // Close releases the file handle even when writing failed partway, so the
                         // user can overwrite or delete the incomplete file.
                         _leFichier.Close();
