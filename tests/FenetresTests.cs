@@ -29,15 +29,16 @@ namespace Quatevia.LeddaHad.Tests
         }
 
         [Fact]
-        public void ParametrageRemplaceLesRepertoiresManquantsParLesDefautsEtLesEnregistre()
+        public void ParametrageCreeLeRepertoireManquantRemplaceLeVideParLeDefautEtLesEnregistre()
         {
-            Quatevia.Outils.ParamRep.Properties.Settings.Default.RepertoireTravail = this._repertoire + "absent";
+            string travail = this._repertoire + "absent";
+            Quatevia.Outils.ParamRep.Properties.Settings.Default.RepertoireTravail = travail;
             Quatevia.Outils.ParamRep.Properties.Settings.Default.RepertoireSauvegarde = "";
             using (Param fenetre = new Param())
             {
                 fenetre.Show();
-                string travail = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + ConfigurationManager.AppSettings["REP_FICHIERS"];
-                string sauvegarde = travail + ConfigurationManager.AppSettings["REP_SAUVEGARDE"];
+                string sauvegarde = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + ConfigurationManager.AppSettings["REP_FICHIERS"] + ConfigurationManager.AppSettings["REP_SAUVEGARDE"];
+                Assert.True(Directory.Exists(travail));
                 Assert.Equal(travail, Texte(fenetre, "txtRepTravail"));
                 Assert.Equal(sauvegarde, Texte(fenetre, "txtRepSauvegarde"));
                 Assert.Equal(new string[] { travail, sauvegarde, "" }, File.ReadAllLines(ParamRepertoire.FichierRepertoires));

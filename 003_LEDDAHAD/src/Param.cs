@@ -97,11 +97,14 @@ namespace LEDDA_HAD
                     {
                         System.IO.Directory.CreateDirectory(this.txtRepTravail.Text);
                     }
-                    // The result also replaces the stored working folder, so a missing or empty
-                    // setting is corrected as soon as the window opens. The fallback is the
-                    // roaming ApplicationData folder followed by the REP_FICHIERS app setting,
-                    // joined without a separator, so that value must begin with a backslash.
-                    this.txtRepTravail.Text = Quatevia.Outils.ParamRep.Properties.Settings.Default.RepertoireTravail = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + System.Configuration.ConfigurationSettings.AppSettings.Get("REP_FICHIERS");
+                    else
+                    {
+                        // A missing stored folder is created above and kept; an empty setting is
+                        // replaced as soon as the window opens. The fallback is the roaming
+                        // ApplicationData folder followed by the REP_FICHIERS app setting, joined
+                        // without a separator, so that value must begin with a backslash.
+                        this.txtRepTravail.Text = Quatevia.Outils.ParamRep.Properties.Settings.Default.RepertoireTravail = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + System.Configuration.ConfigurationSettings.AppSettings.Get("REP_FICHIERS");
+                    }
                 }
 
                 if (!System.IO.Directory.Exists(this.txtRepSauvegarde.Text) || string.IsNullOrEmpty(this.txtRepSauvegarde.Text))
@@ -110,10 +113,13 @@ namespace LEDDA_HAD
                     {
                         System.IO.Directory.CreateDirectory(this.txtRepSauvegarde.Text);
                     }
-                    // The default backup folder is the default working folder followed by
-                    // REP_SAUVEGARDE. For example, with REP_FICHIERS "\F" and REP_SAUVEGARDE "\S",
-                    // it is ApplicationData + "\F\S".
-                    this.txtRepSauvegarde.Text = Quatevia.Outils.ParamRep.Properties.Settings.Default.RepertoireSauvegarde = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + System.Configuration.ConfigurationSettings.AppSettings.Get("REP_FICHIERS") + System.Configuration.ConfigurationSettings.AppSettings.Get("REP_SAUVEGARDE");
+                    else
+                    {
+                        // The default backup folder is the default working folder followed by
+                        // REP_SAUVEGARDE. For example, with REP_FICHIERS "\F" and REP_SAUVEGARDE
+                        // "\S", it is ApplicationData + "\F\S".
+                        this.txtRepSauvegarde.Text = Quatevia.Outils.ParamRep.Properties.Settings.Default.RepertoireSauvegarde = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + System.Configuration.ConfigurationSettings.AppSettings.Get("REP_FICHIERS") + System.Configuration.ConfigurationSettings.AppSettings.Get("REP_SAUVEGARDE");
+                    }
                 }
 
 
