@@ -798,7 +798,7 @@ namespace Quatevia.LeddaHad.DAL
                 {
                     _SQLiteTransaction.Rollback();
                 }
-                new LeddaException(ex.Message, ex, _cmd.CommandText);
+                new LeddaException(ex.Message, ex, "InsertionLstNumLigneSej()");
                 throw ex;
             }
             finally
