@@ -267,9 +267,9 @@ namespace Quatevia.LeddaHad.SERVICE
             StreamReader sr2 = null;
             StreamWriter sw3 = null;
             StreamReader sr3 = null;
-            StreamReader srATrg = null;
-            StreamReader srArt = null;
-            StreamReader srAfictra = null;
+            StreamReader srRapssTmp = null;
+            StreamReader srRpssTmp = null;
+            StreamReader srTraTmp = null;
             try
             {
                 // A base left by an earlier run has to be removed, because the CREATE TABLE
@@ -352,42 +352,42 @@ namespace Quatevia.LeddaHad.SERVICE
                     // These widths must add up to exactly the width of the lines written to
                     // rapss.tmp. A name, width or type that falls out of step shifts every field
                     // after it.
-                    List<Format> latrg = new List<Format>();
-                    latrg.Add(new Format("NUMSEQTIELSEJHAD", 5, DbType.String));
-                    latrg.Add(new Format("NUMSEQDSSEJ", 4, DbType.String));
-                    latrg.Add(new Format("DERSEQ", 1, DbType.String));
-                    latrg.Add(new Format("NBJSEJ", 4, DbType.Int32));
-                    latrg.Add(new Format("ANNEESOR", 4, DbType.String));
-                    latrg.Add(new Format("ANNEESORSOUSSEQ", 4, DbType.String));
-                    latrg.Add(new Format("NBJSOUSSEQ", 4, DbType.String));
+                    List<Format> lstFormatRapss = new List<Format>();
+                    lstFormatRapss.Add(new Format("NUMSEQTIELSEJHAD", 5, DbType.String));
+                    lstFormatRapss.Add(new Format("NUMSEQDSSEJ", 4, DbType.String));
+                    lstFormatRapss.Add(new Format("DERSEQ", 1, DbType.String));
+                    lstFormatRapss.Add(new Format("NBJSEJ", 4, DbType.Int32));
+                    lstFormatRapss.Add(new Format("ANNEESOR", 4, DbType.String));
+                    lstFormatRapss.Add(new Format("ANNEESORSOUSSEQ", 4, DbType.String));
+                    lstFormatRapss.Add(new Format("NBJSOUSSEQ", 4, DbType.String));
 
-                    srATrg = new StreamReader(_repertoireTravail + "rapss.tmp");
+                    srRapssTmp = new StreamReader(_repertoireTravail + "rapss.tmp");
 
-                    if (!_base.InsertionParFichierParFormat(Requete.INSERT_TAB_RAPSS, srATrg, latrg))
+                    if (!_base.InsertionParFichierParFormat(Requete.INSERT_TAB_RAPSS, srRapssTmp, lstFormatRapss))
                     {
                         throw new LeddaException(Message.IMP_INSERT_RAPSS, null, "IntegrationBase-INSERTRAPSS");
                     }
 
-                    srATrg.Close();
+                    srRapssTmp.Close();
 
-                    List<Format> lart = new List<Format>();
+                    List<Format> lstFormatRpss = new List<Format>();
                     // NUMSEJHAD is 20 characters for "dgf" and 9 for "oqn". This width must match
                     // the RPSS format of the matching status.
-                    lart.Add(new Format("NUMSEJHAD", 20, DbType.String));
-                    lart.Add(new Format("NUMSEQSEJHAD", 4, DbType.String));
-                    lart.Add(new Format("DATEDEB", 8, DbType.DateTime));
-                    lart.Add(new Format("DATEFIN", 8, DbType.DateTime));
-                    lart.Add(new Format("DATEFINSEQ", 8, DbType.DateTime));
-                    lart.Add(new Format("MODESORTIE", 1, DbType.String));
+                    lstFormatRpss.Add(new Format("NUMSEJHAD", 20, DbType.String));
+                    lstFormatRpss.Add(new Format("NUMSEQSEJHAD", 4, DbType.String));
+                    lstFormatRpss.Add(new Format("DATEDEB", 8, DbType.DateTime));
+                    lstFormatRpss.Add(new Format("DATEFIN", 8, DbType.DateTime));
+                    lstFormatRpss.Add(new Format("DATEFINSEQ", 8, DbType.DateTime));
+                    lstFormatRpss.Add(new Format("MODESORTIE", 1, DbType.String));
 
-                    srArt = new StreamReader(_repertoireTravail + "rpss.tmp");
+                    srRpssTmp = new StreamReader(_repertoireTravail + "rpss.tmp");
 
-                    if (!_base.InsertionParFichierParFormat(Requete.INSERT_TAB_RPSS, srArt, lart))
+                    if (!_base.InsertionParFichierParFormat(Requete.INSERT_TAB_RPSS, srRpssTmp, lstFormatRpss))
                     {
                         throw new LeddaException(Message.IMP_INSERT_RPSS, null, "IntegrationBase-INSERTRPSS");
                     }
 
-                    srArt.Close();
+                    srRpssTmp.Close();
 
                     FormatTRAExDGF fmttra = new FormatTRAExDGF();
                     str = null;
@@ -405,23 +405,23 @@ namespace Quatevia.LeddaHad.SERVICE
                     sw3.Close();
                     sw3 = null;
                     
-                    List<Format> lifictra = new List<Format>();
-                    lifictra.Add(new Format("NUMSEJ", 20, DbType.String));
-                    lifictra.Add(new Format("NUMSEQTIELSEJHAD", 5, DbType.String));
-                    lifictra.Add(new Format("NUMSEQDSSEJ", 4, DbType.String));
-                    lifictra.Add(new Format("DATEDEB", 8, DbType.DateTime));
-                    lifictra.Add(new Format("DATEFIN", 8, DbType.DateTime));
-                    lifictra.Add(new Format("DATEFINSEQ", 8, DbType.DateTime));
-                    lifictra.Add(new Format("MODESORTIE", 1, DbType.String));
+                    List<Format> lstFormatFictra = new List<Format>();
+                    lstFormatFictra.Add(new Format("NUMSEJ", 20, DbType.String));
+                    lstFormatFictra.Add(new Format("NUMSEQTIELSEJHAD", 5, DbType.String));
+                    lstFormatFictra.Add(new Format("NUMSEQDSSEJ", 4, DbType.String));
+                    lstFormatFictra.Add(new Format("DATEDEB", 8, DbType.DateTime));
+                    lstFormatFictra.Add(new Format("DATEFIN", 8, DbType.DateTime));
+                    lstFormatFictra.Add(new Format("DATEFINSEQ", 8, DbType.DateTime));
+                    lstFormatFictra.Add(new Format("MODESORTIE", 1, DbType.String));
 
-                    srAfictra = new StreamReader(_repertoireTravail + "tra.tmp");
+                    srTraTmp = new StreamReader(_repertoireTravail + "tra.tmp");
 
-                    if (!_base.InsertionParFichierParFormat("INSERT INTO FICTRA (NUMSEJ,NUMSEQTIELSEJHAD,NUMSEQDSSEJ,DATEDEB,DATEFIN, DATEFINSEQ,MODESORTIE) values (?,?,?,?,?,?,?)", srAfictra, lifictra))
+                    if (!_base.InsertionParFichierParFormat("INSERT INTO FICTRA (NUMSEJ,NUMSEQTIELSEJHAD,NUMSEQDSSEJ,DATEDEB,DATEFIN, DATEFINSEQ,MODESORTIE) values (?,?,?,?,?,?,?)", srTraTmp, lstFormatFictra))
                     {
                         throw new LeddaException(Message.IMP_INSERT_FICTRA, null, "IntegrationBase-INSERTTRA");
                     }
 
-                    srAfictra.Close();
+                    srTraTmp.Close();
 
                 }
                 else if (_statutEtablissement == "oqn")
@@ -458,40 +458,40 @@ namespace Quatevia.LeddaHad.SERVICE
                     sw2.Close();
                     sw2 = null;
 
-                    List<Format> latrg = new List<Format>();
-                    latrg.Add(new Format("NUMSEQTIELSEJHAD", 5, DbType.String));
-                    latrg.Add(new Format("NUMSEQDSSEJ", 4, DbType.String));
-                    latrg.Add(new Format("DERSEQ", 1, DbType.String));
-                    latrg.Add(new Format("NBJSEJ", 4, DbType.Int32));
-                    latrg.Add(new Format("ANNEESOR", 4, DbType.String));
-                    latrg.Add(new Format("ANNEESORSOUSSEQ", 4, DbType.String));
-                    latrg.Add(new Format("NBJSOUSSEQ", 4, DbType.String));
+                    List<Format> lstFormatRapss = new List<Format>();
+                    lstFormatRapss.Add(new Format("NUMSEQTIELSEJHAD", 5, DbType.String));
+                    lstFormatRapss.Add(new Format("NUMSEQDSSEJ", 4, DbType.String));
+                    lstFormatRapss.Add(new Format("DERSEQ", 1, DbType.String));
+                    lstFormatRapss.Add(new Format("NBJSEJ", 4, DbType.Int32));
+                    lstFormatRapss.Add(new Format("ANNEESOR", 4, DbType.String));
+                    lstFormatRapss.Add(new Format("ANNEESORSOUSSEQ", 4, DbType.String));
+                    lstFormatRapss.Add(new Format("NBJSOUSSEQ", 4, DbType.String));
 
-                    srATrg = new StreamReader(_repertoireTravail + "rapss.tmp");
+                    srRapssTmp = new StreamReader(_repertoireTravail + "rapss.tmp");
 
-                    if (!_base.InsertionParFichierParFormat(Requete.INSERT_TAB_RAPSS, srATrg, latrg))
+                    if (!_base.InsertionParFichierParFormat(Requete.INSERT_TAB_RAPSS, srRapssTmp, lstFormatRapss))
                     {
                         throw new LeddaException(Message.IMP_INSERT_RAPSS, null, "IntegrationBase-INSERTRAPSS");
                     }
 
-                    srATrg.Close();
+                    srRapssTmp.Close();
 
-                    List<Format> lart = new List<Format>();
-                    lart.Add(new Format("NUMSEJHAD", 9, DbType.String));
-                    lart.Add(new Format("NUMSEQSEJHAD", 4, DbType.String));
-                    lart.Add(new Format("DATEDEB", 8, DbType.DateTime));
-                    lart.Add(new Format("DATEFIN", 8, DbType.DateTime));
-                    lart.Add(new Format("DATEFINSEQ", 8, DbType.DateTime));
-                    lart.Add(new Format("MODESORTIE", 1, DbType.String));
+                    List<Format> lstFormatRpss = new List<Format>();
+                    lstFormatRpss.Add(new Format("NUMSEJHAD", 9, DbType.String));
+                    lstFormatRpss.Add(new Format("NUMSEQSEJHAD", 4, DbType.String));
+                    lstFormatRpss.Add(new Format("DATEDEB", 8, DbType.DateTime));
+                    lstFormatRpss.Add(new Format("DATEFIN", 8, DbType.DateTime));
+                    lstFormatRpss.Add(new Format("DATEFINSEQ", 8, DbType.DateTime));
+                    lstFormatRpss.Add(new Format("MODESORTIE", 1, DbType.String));
 
-                    srArt = new StreamReader(_repertoireTravail + "rpss.tmp");
+                    srRpssTmp = new StreamReader(_repertoireTravail + "rpss.tmp");
 
-                    if (!_base.InsertionParFichierParFormat(Requete.INSERT_TAB_RPSS, srArt, lart))
+                    if (!_base.InsertionParFichierParFormat(Requete.INSERT_TAB_RPSS, srRpssTmp, lstFormatRpss))
                     {
                         throw new LeddaException(Message.IMP_INSERT_RPSS, null, "IntegrationBase-INSERTRPSS");
                     }
 
-                    srArt.Close();
+                    srRpssTmp.Close();
 
                     FormatTRAExOQN fmttra = new FormatTRAExOQN();
                     str = null;
@@ -509,23 +509,23 @@ namespace Quatevia.LeddaHad.SERVICE
                     sw3.Close();
                     sw3 = null;
 
-                    List<Format> lifictra = new List<Format>();
-                    lifictra.Add(new Format("NUMSEJ", 9, DbType.String));
-                    lifictra.Add(new Format("NUMSEQTIELSEJHAD", 5, DbType.String));
-                    lifictra.Add(new Format("NUMSEQDSSEJ", 4, DbType.String));
-                    lifictra.Add(new Format("DATEDEB", 8, DbType.DateTime));
-                    lifictra.Add(new Format("DATEFIN", 8, DbType.DateTime));
-                    lifictra.Add(new Format("DATEFINSEQ", 8, DbType.DateTime));
-                    lifictra.Add(new Format("MODESORTIE", 1, DbType.String));
+                    List<Format> lstFormatFictra = new List<Format>();
+                    lstFormatFictra.Add(new Format("NUMSEJ", 9, DbType.String));
+                    lstFormatFictra.Add(new Format("NUMSEQTIELSEJHAD", 5, DbType.String));
+                    lstFormatFictra.Add(new Format("NUMSEQDSSEJ", 4, DbType.String));
+                    lstFormatFictra.Add(new Format("DATEDEB", 8, DbType.DateTime));
+                    lstFormatFictra.Add(new Format("DATEFIN", 8, DbType.DateTime));
+                    lstFormatFictra.Add(new Format("DATEFINSEQ", 8, DbType.DateTime));
+                    lstFormatFictra.Add(new Format("MODESORTIE", 1, DbType.String));
 
-                    srAfictra = new StreamReader(_repertoireTravail + "tra.tmp");
+                    srTraTmp = new StreamReader(_repertoireTravail + "tra.tmp");
 
-                    if (!_base.InsertionParFichierParFormat("INSERT INTO FICTRA (NUMSEJ,NUMSEQTIELSEJHAD,NUMSEQDSSEJ,DATEDEB,DATEFIN, DATEFINSEQ,MODESORTIE) values (?,?,?,?,?,?,?)", srAfictra, lifictra))
+                    if (!_base.InsertionParFichierParFormat("INSERT INTO FICTRA (NUMSEJ,NUMSEQTIELSEJHAD,NUMSEQDSSEJ,DATEDEB,DATEFIN, DATEFINSEQ,MODESORTIE) values (?,?,?,?,?,?,?)", srTraTmp, lstFormatFictra))
                     {
                         throw new LeddaException(Message.IMP_INSERT_FICTRA, null, "IntegrationBase-INSERTTRA");
                     }
 
-                    srAfictra.Close();
+                    srTraTmp.Close();
                 }
                 // Temporary files are deleted only on success. A failure leaves them in the
                 // working directory.
@@ -577,19 +577,19 @@ namespace Quatevia.LeddaHad.SERVICE
                     sr3.Close();
                 }
 
-                if (srATrg != null)
+                if (srRapssTmp != null)
                 {
-                    srATrg.Close();
+                    srRapssTmp.Close();
                 }
 
-                if (srArt != null)
+                if (srRpssTmp != null)
                 {
-                    srArt.Close();
+                    srRpssTmp.Close();
                 }
 
-                if (srAfictra != null)
+                if (srTraTmp != null)
                 {
-                    srAfictra.Close();
+                    srTraTmp.Close();
                 }
 
             }
@@ -643,30 +643,30 @@ namespace Quatevia.LeddaHad.SERVICE
 
                 sr2 = new StreamReader(_archive.FichierRpss);
                 List<string> lstRpssOriginale = new List<string>();
-                string tempFichierLu = null;
+                string ligneLue = null;
                 
-                while ((tempFichierLu = sr2.ReadLine()) != null)
+                while ((ligneLue = sr2.ReadLine()) != null)
                 {
-                    lstRpssOriginale.Add(tempFichierLu);
+                    lstRpssOriginale.Add(ligneLue);
                 }
 
                 List<string> lstLigneARecuperer = new List<string>();
-                int temp = 1; //On met à 1 car le fichier controle commence à 1
+                int numLigneControle = 1; //On met à 1 car le fichier controle commence à 1
                 _nbsequence = 0;
                 // Distinct, because the same stay can be held more than once in _lstNumSEJOUR.
-                foreach (string str in _lstNumSEJOUR.Distinct())
+                foreach (string numSejour in _lstNumSEJOUR.Distinct())
                 {
                     // Doubling the quotes escapes the stay number inside the double-quoted SQL
                     // literal. Rows with an empty sequence number are left out.
-                    lstLigneARecuperer = TransformeEnListString(_base.Selection(String.Format("SELECT NOLIGNE FROM RPSS WHERE NUMSEJHAD = \"{0}\" AND numseqsejHAD != ''", str.Replace("\"", "\"\""))));
+                    lstLigneARecuperer = TransformeEnListString(_base.Selection(String.Format("SELECT NOLIGNE FROM RPSS WHERE NUMSEJHAD = \"{0}\" AND numseqsejHAD != ''", numSejour.Replace("\"", "\"\""))));
                     // The sort is on line numbers, so lines appear in file order.
                     lstLigneARecuperer.Sort((a, b) => Convert.ToInt32(a).CompareTo(Convert.ToInt32(b)));
                     _nbsequence += lstLigneARecuperer.Count;
-                    foreach (string str2 in lstLigneARecuperer)
+                    foreach (string noLigne in lstLigneARecuperer)
                     {
                         //Recuperation de l'identifiant du prestataire                                        
-                        sw.WriteLine(temp.ToString().PadLeft(4, '0') + "|" + _nofiness + String.Format("|0|Sélection aléatoire de séjours|1|1|{0}|{1}|", ConfigurationSettings.AppSettings["DebPeriode"], ConfigurationSettings.AppSettings["FinPeriode"]) + lstRpssOriginale[Convert.ToInt32(str2) - 1]);
-                        temp++;
+                        sw.WriteLine(numLigneControle.ToString().PadLeft(4, '0') + "|" + _nofiness + String.Format("|0|Sélection aléatoire de séjours|1|1|{0}|{1}|", ConfigurationSettings.AppSettings["DebPeriode"], ConfigurationSettings.AppSettings["FinPeriode"]) + lstRpssOriginale[Convert.ToInt32(noLigne) - 1]);
+                        numLigneControle++;
                     }
                     lstLigneARecuperer.Clear();
                 }
@@ -716,9 +716,9 @@ namespace Quatevia.LeddaHad.SERVICE
                 int nbJournee = (int)Math.Ceiling((_base.SelectionCount(String.Format(Requete.NB_TOT_JOURNEE_CANDIDAT, AnneeSor)) * PctNbJ) / 100.0);
 
 
-                int maxJournee = 0;
+                int totalJournee = 0;
 
-                List<string> lstJoursTires = new List<string>();
+                List<string> lstSejoursTires = new List<string>();
 
                 List<InfoCand> lstCand = TransformeEnListCand(_base.Selection(string.Format(Requete.SELECT_CANDIDATS, AnneeSor)));
 
@@ -726,10 +726,10 @@ namespace Quatevia.LeddaHad.SERVICE
                 // no candidates the range runs from 0 to -1.
                 foreach (int i in StrongRandomNumber.Between(0, lstCand.Count - 1).Distinct())
                     {
-                        maxJournee += lstCand[i].NbJ;
-                        lstJoursTires.Add(lstCand[i].NUMSEJA.ToString());
-                        _lstNumSEJOUR.Add(lstCand[i].NUMSEJOUR.ToString());
-                        if (maxJournee >= nbJournee) break;
+                        totalJournee += lstCand[i].NbJ;
+                        lstSejoursTires.Add(lstCand[i].NUMSEJA);
+                        _lstNumSEJOUR.Add(lstCand[i].NUMSEJOUR);
+                        if (totalJournee >= nbJournee) break;
                     
                 }
 
@@ -737,7 +737,7 @@ namespace Quatevia.LeddaHad.SERVICE
 
 
 
-                return lstJoursTires.Distinct().ToList();
+                return lstSejoursTires.Distinct().ToList();
             }
             catch (Exception)
             {
