@@ -245,13 +245,13 @@ namespace Quatevia.LeddaHad.DAL
         /// <returns></returns>
         public bool InsertionParFichier(String Requete, StreamReader reader, List<DbType> listType)
         {
-            SQLiteTransaction _SQLiteTransaction = null;
+            SQLiteTransaction transaction = null;
 
             bool res = false;
             try
             {
                 ConnectionBase();
-                _SQLiteTransaction = _connexion.BeginTransaction();
+                transaction = _connexion.BeginTransaction();
 
                 _cmd = _connexion.CreateCommand();
 
@@ -267,12 +267,12 @@ namespace Quatevia.LeddaHad.DAL
                 {
                     // Each ';' starts a new field, so "a;;b" gives three fields with an empty
                     // middle one.
-                    String[] ligne_Cute = ligne.Split(";".ToCharArray());                  
+                    String[] champs = ligne.Split(";".ToCharArray());                  
                     int compteur = 0;
                     // A line with more fields than listType throws on listType[compteur] and rolls
                     // back everything. A line with fewer fields gets its missing fields as blank
                     // ones.
-                    foreach (String val in ligne_Cute)
+                    foreach (String val in champs)
                     {
                         // A blank field becomes NULL for typed columns. String columns keep an
                         // empty string instead, so text columns never receive NULL from the file.
@@ -297,16 +297,16 @@ namespace Quatevia.LeddaHad.DAL
                         throw new Exception(String.Format(MessageErreur.ERR_INSERTION_TABLE, _cmd.CommandText + _cmd.Parameters.ToString()));
                     }
                 }
-                _SQLiteTransaction.Commit();
+                transaction.Commit();
                 res = true;
             }
             catch (Exception ex)
             {
                 // Rolled back before logging, so nothing from the file stays in the table when the
                 // exception propagates.
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Rollback();
+                    transaction.Rollback();
                 }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
@@ -317,9 +317,9 @@ namespace Quatevia.LeddaHad.DAL
                 {
                     _cmd.Dispose();
                 }
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Dispose();
+                    transaction.Dispose();
                 }
                 if (_connexion != null)
                 {
@@ -339,13 +339,13 @@ namespace Quatevia.LeddaHad.DAL
         /// <returns></returns>
         public bool InsertionParFichier(String Requete, StreamReader reader, List<DbType> listType, String delimiter)
         {
-            SQLiteTransaction _SQLiteTransaction = null;
+            SQLiteTransaction transaction = null;
 
             bool res = false;
             try
             {
                 ConnectionBase();
-                _SQLiteTransaction = _connexion.BeginTransaction();
+                transaction = _connexion.BeginTransaction();
 
                 _cmd = _connexion.CreateCommand();
 
@@ -360,9 +360,9 @@ namespace Quatevia.LeddaHad.DAL
 
                 while ((ligne = reader.ReadLine()) != null)
                 {
-                    String[] ligne_Cute = ligne.Split(delimiter.ToCharArray());
+                    String[] champs = ligne.Split(delimiter.ToCharArray());
                     int compteur = 0;
-                    foreach (String val in ligne_Cute)
+                    foreach (String val in champs)
                     {
                         if (String.IsNullOrEmpty(val.Trim()) && listType[compteur] != DbType.String)
                         {
@@ -383,14 +383,14 @@ namespace Quatevia.LeddaHad.DAL
                         throw new Exception(String.Format(MessageErreur.ERR_INSERTION_TABLE, _cmd.CommandText + _cmd.Parameters.ToString()));
                     }
                 }
-                _SQLiteTransaction.Commit();
+                transaction.Commit();
                 res = true;
             }
             catch (Exception ex)
             {
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Rollback();
+                    transaction.Rollback();
                 }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
@@ -401,9 +401,9 @@ namespace Quatevia.LeddaHad.DAL
                 {
                     _cmd.Dispose();
                 }
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Dispose();
+                    transaction.Dispose();
                 }
                 if (_connexion != null)
                 {
@@ -423,13 +423,13 @@ namespace Quatevia.LeddaHad.DAL
         /// <returns></returns>
         public bool InsertionParFichier(string Requete, StreamReader reader, int[] debutdecoup, int[] findecoup)
         {
-            SQLiteTransaction _SQLiteTransaction = null;
+            SQLiteTransaction transaction = null;
 
             bool res = false;
             try
             {
                 ConnectionBase();
-                _SQLiteTransaction = _connexion.BeginTransaction();
+                transaction = _connexion.BeginTransaction();
 
                 _cmd = _connexion.CreateCommand();
 
@@ -454,14 +454,14 @@ namespace Quatevia.LeddaHad.DAL
                         throw new Exception(String.Format(MessageErreur.ERR_INSERTION_TABLE, _cmd.CommandText + _cmd.Parameters.ToString()));
                     }
                 }
-                _SQLiteTransaction.Commit();
+                transaction.Commit();
                 res = true;
             }
             catch (Exception ex)
             {
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Rollback();
+                    transaction.Rollback();
                 }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
@@ -472,9 +472,9 @@ namespace Quatevia.LeddaHad.DAL
                 {
                     _cmd.Dispose();
                 }
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Dispose();
+                    transaction.Dispose();
                 }
                 if (_connexion != null)
                 {
@@ -492,13 +492,13 @@ namespace Quatevia.LeddaHad.DAL
         /// <returns></returns>
         public bool InsertionParFichierParFormat(String Requete, StreamReader reader, List<Format> listFormat)
         {
-            SQLiteTransaction _SQLiteTransaction = null;
+            SQLiteTransaction transaction = null;
 
             bool res = false;
             try
             {
                 ConnectionBase();
-                _SQLiteTransaction = _connexion.BeginTransaction();
+                transaction = _connexion.BeginTransaction();
 
                 _cmd = _connexion.CreateCommand();
 
@@ -578,14 +578,14 @@ namespace Quatevia.LeddaHad.DAL
                         throw new Exception(String.Format(MessageErreur.ERR_INSERTION_TABLE, _cmd.CommandText + _cmd.Parameters.ToString()));
                     }
                 }
-                _SQLiteTransaction.Commit();
+                transaction.Commit();
                 res = true;
             }
             catch (Exception ex)
             {
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Rollback();
+                    transaction.Rollback();
                 }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
@@ -596,9 +596,9 @@ namespace Quatevia.LeddaHad.DAL
                 {
                     _cmd.Dispose();
                 }
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Dispose();
+                    transaction.Dispose();
                 }
                 if (_connexion != null)
                 {
@@ -617,25 +617,25 @@ namespace Quatevia.LeddaHad.DAL
         /// <returns></returns> 
         public bool Update(string Requete)
         {
-            SQLiteTransaction _SQLiteTransaction = null;
+            SQLiteTransaction transaction = null;
 
             bool res = false;
             try
             {
                 ConnectionBase();
-                _SQLiteTransaction = _connexion.BeginTransaction();
+                transaction = _connexion.BeginTransaction();
 
                 _cmd = _connexion.CreateCommand();
                 _cmd.CommandText = Requete;
                 _cmd.ExecuteNonQuery();
-                _SQLiteTransaction.Commit();
+                transaction.Commit();
                 res = true;
             }
             catch (Exception ex)
             {
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Rollback();
+                    transaction.Rollback();
                 }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
@@ -646,9 +646,9 @@ namespace Quatevia.LeddaHad.DAL
                 {
                     _cmd.Dispose();
                 }
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Dispose();
+                    transaction.Dispose();
                 }
                 if (_connexion != null)
                 {
@@ -665,25 +665,25 @@ namespace Quatevia.LeddaHad.DAL
         /// <returns></returns>
         public bool Delete(string Requete)
         {
-            SQLiteTransaction _SQLiteTransaction = null;
+            SQLiteTransaction transaction = null;
 
             bool res = false;
             try
             {
                 ConnectionBase();
-                _SQLiteTransaction = _connexion.BeginTransaction();
+                transaction = _connexion.BeginTransaction();
 
                 _cmd = _connexion.CreateCommand();
                 _cmd.CommandText = Requete;
                 _cmd.ExecuteNonQuery();
-                _SQLiteTransaction.Commit();
+                transaction.Commit();
                 res = true;
             }
             catch (Exception ex)
             {
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Rollback();
+                    transaction.Rollback();
                 }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
@@ -694,9 +694,9 @@ namespace Quatevia.LeddaHad.DAL
                 {
                     _cmd.Dispose();
                 }
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Dispose();
+                    transaction.Dispose();
                 }
                 if (_connexion != null)
                 {
@@ -713,13 +713,13 @@ namespace Quatevia.LeddaHad.DAL
         /// <returns></returns>
         public bool Insertion(String Requete)
         {
-            SQLiteTransaction _SQLiteTransaction = null;
+            SQLiteTransaction transaction = null;
 
             bool res = false;
             try
             {
                 ConnectionBase();
-                _SQLiteTransaction = _connexion.BeginTransaction();
+                transaction = _connexion.BeginTransaction();
 
                 _cmd = _connexion.CreateCommand();
                 _cmd.CommandText = Requete;
@@ -727,14 +727,14 @@ namespace Quatevia.LeddaHad.DAL
                 {
                     throw new Exception(String.Format(MessageErreur.ERR_INSERTION_TABLE, _cmd.CommandText + _cmd.Parameters.ToString()));
                 }
-                _SQLiteTransaction.Commit();
+                transaction.Commit();
                 res = true;
             }
             catch (Exception ex)
             {
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Rollback();
+                    transaction.Rollback();
                 }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
@@ -745,9 +745,9 @@ namespace Quatevia.LeddaHad.DAL
                 {
                     _cmd.Dispose();
                 }
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Dispose();
+                    transaction.Dispose();
                 }
                 if (_connexion != null)
                 {
@@ -764,13 +764,13 @@ namespace Quatevia.LeddaHad.DAL
         /// <returns></returns>
         public bool InsertionLstNumLigneSej(List<String> lstNumLigneSej)
         {
-            SQLiteTransaction _SQLiteTransaction = null;
+            SQLiteTransaction transaction = null;
 
             bool res = false;
             try
             {
                 ConnectionBase();
-                _SQLiteTransaction = _connexion.BeginTransaction();
+                transaction = _connexion.BeginTransaction();
 
                 // One parameter object is reused for every row; only its value changes between
                 // executions.
@@ -789,14 +789,14 @@ namespace Quatevia.LeddaHad.DAL
                         throw new Exception(String.Format(MessageErreur.ERR_INSERTION_TABLE, _cmd.CommandText + _cmd.Parameters.ToString()));
                     }
                 }
-                _SQLiteTransaction.Commit();
+                transaction.Commit();
                 res = true;
             }
             catch (Exception ex)
             {
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Rollback();
+                    transaction.Rollback();
                 }
                 new LeddaException(ex.Message, ex, "InsertionLstNumLigneSej()");
                 throw ex;
@@ -807,9 +807,9 @@ namespace Quatevia.LeddaHad.DAL
                 {
                     _cmd.Dispose();
                 }
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Dispose();
+                    transaction.Dispose();
                 }
                 if (_connexion != null)
                 {
@@ -827,12 +827,12 @@ namespace Quatevia.LeddaHad.DAL
         /// <returns></returns>
         public bool Insertion(String Requete, List<Object> lstparam, List<Format> lstFormat)
         {
-            SQLiteTransaction _SQLiteTransaction = null;
+            SQLiteTransaction transaction = null;
             bool res = false;
             try
             {
                 ConnectionBase();
-                _SQLiteTransaction = _connexion.BeginTransaction();
+                transaction = _connexion.BeginTransaction();
                 _cmd = _connexion.CreateCommand();
                 for (int i = 0; i < lstFormat.Count; i++)
                 {
@@ -856,14 +856,14 @@ namespace Quatevia.LeddaHad.DAL
                         throw new Exception(String.Format(MessageErreur.ERR_INSERTION_TABLE, _cmd.CommandText + _cmd.Parameters.ToString()));
                     }
                 }
-                _SQLiteTransaction.Commit();
+                transaction.Commit();
                 res = true;
             }
             catch (Exception ex)
             {
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Rollback();
+                    transaction.Rollback();
                 }
                 new LeddaException(ex.Message, ex, Requete);
                 throw ex;
@@ -874,9 +874,9 @@ namespace Quatevia.LeddaHad.DAL
                 {
                     _cmd.Dispose();
                 }
-                if (_SQLiteTransaction != null)
+                if (transaction != null)
                 {
-                    _SQLiteTransaction.Dispose();
+                    transaction.Dispose();
                 }
                 if (_connexion != null)
                 {
