@@ -288,11 +288,11 @@ namespace Quatevia.LeddaHad.SERVICE
                 }
 
                 //on peut traiter plusieur archive par periode
-                string machaine = string.Format("{0}.in.zip", _nomArchive); 
+                string motifArchive = string.Format("{0}.in.zip", _nomArchive); 
 
                 // With "KO" the pattern looks for "KO.in.zip", so in practice no archive is found
                 // and the method returns false rather than throwing.
-                foreach (string curFile in Directory.GetFiles(_repertoireArchive, machaine))
+                foreach (string curFile in Directory.GetFiles(_repertoireArchive, motifArchive))
                 {
                     // The first pair that unpacks and has its ".out.zip" wins; later matches are
                     // not looked at.
@@ -425,10 +425,10 @@ namespace Quatevia.LeddaHad.SERVICE
 
                 // Both halves unpack into the same directory, so a file present in both ends with
                 // the ".out.zip" copy if the unzip overwrites.
-                string fic2 = fic.Substring(0, fic.LastIndexOf(".in.zip")) + ".out.zip";
-                if (File.Exists(fic2))
+                string ficOut = fic.Substring(0, fic.LastIndexOf(".in.zip")) + ".out.zip";
+                if (File.Exists(ficOut))
                 {
-                    DeCompArch(fic2, _repertoireTravailSignature);
+                    DeCompArch(ficOut, _repertoireTravailSignature);
                 }
                 else
                 {
@@ -468,9 +468,7 @@ namespace Quatevia.LeddaHad.SERVICE
         {
             try
             {
-                string[] lstf = Directory.GetFiles(DirName);
-
-                foreach (string curFile in lstf)
+                foreach (string curFile in Directory.GetFiles(DirName))
                 {
                     // Clearing attributes first lets read-only files extracted from archives be
                     // deleted.

@@ -190,7 +190,7 @@ namespace Quatevia.LeddaHad.SERVICE
             {
                 // Only periods 12 and 0 are processed; any other period skips the search and
                 // returns null without error.
-                if (periode == 12 || periode == 00)
+                if (periode == 12 || periode == 0)
                 {
                     if (!ChargerInfoPMSI(finess, annee, periode, statut))
                     {
@@ -198,7 +198,7 @@ namespace Quatevia.LeddaHad.SERVICE
                     }
                     string prefixearchivepmsipourlamda = finess + "." + annee + "." + periode;
 
-                    string msginfoecritureprint = "";
+                    string descriptionParametrage = "";
                     string valeurStatut = "";
                     if (statut.ToString() == "oqn")
                     {
@@ -209,13 +209,13 @@ namespace Quatevia.LeddaHad.SERVICE
                         valeurStatut = "ex-DG";
                     }
 
-                    msginfoecritureprint = "Finess " + finess + " - Période " + periode + " - Statut " + valeurStatut + ".";
+                    descriptionParametrage = "Finess " + finess + " - Période " + periode + " - Statut " + valeurStatut + ".";
                     string infoRecherche = "PAPRICA";
                     // Reading the property throws when the platform gave no signature, so the "KO"
                     // test only applies when one was returned.
                     if (SignatureArchivePMSI == "KO")
                     {
-                        throw new LeddaInfoException("Il n'y a pas de données transmises sur la plateforme qui correspond à votre paramétrage :\n" + msginfoecritureprint);
+                        throw new LeddaInfoException("Il n'y a pas de données transmises sur la plateforme qui correspond à votre paramétrage :\n" + descriptionParametrage);
                     }
 
                     EpmsiBk = new Archive();
