@@ -128,11 +128,10 @@ namespace LEDDA_HAD
                 Quatevia.Outils.ParamRep.ParamRepertoire.SaveParamRepertoire(this.txtRepTravail.Text, this.txtRepSauvegarde.Text, "");
             }
 
-            // Index 1 is the ePop tab. The flag must be set before the form loads to open on that
-            // tab.
+            // The flag must be set before the form loads to open on the ePop tab.
             if (this._afficheParamEPop)
             {
-                this.tabOptions.SelectedTab = this.tabOptions.TabPages[1];
+                this.tabOptions.SelectedTab = this.tabParamEpop;
             }
 
             //Parametrage ePop

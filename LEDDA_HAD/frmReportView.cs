@@ -100,7 +100,7 @@ namespace LEDDA_HAD
                 if (sfdEnregistrer.ShowDialog() == DialogResult.OK)
                 {
                     //construction fichier
-                    StreamWriter _leFichier = new StreamWriter(
+                    StreamWriter leFichier = new StreamWriter(
                         sfdEnregistrer.FileName, false, Encoding.Default);
 
                     try
@@ -113,7 +113,7 @@ namespace LEDDA_HAD
                             //Construction du tableau qui sera passé dans Format
                             object[] attributs = new object[dr.ItemArray.Length];
                             //construction du format
-                            string _leFormat = "";
+                            string leFormat = "";
 
                             // Builds a format such as "{0};{1};{2}" for a three-column row, so
                             // values are joined with ';' and the last one has no trailing
@@ -125,17 +125,17 @@ namespace LEDDA_HAD
                                 attributs[i] = dr[i];
                                 //construction du format
                                 if (i != dr.ItemArray.Length - 1)
-                                    _leFormat = _leFormat + "{" + i.ToString() + "};";
-                                else _leFormat = _leFormat + "{" + i.ToString() + "}";
+                                    leFormat = leFormat + "{" + i.ToString() + "};";
+                                else leFormat = leFormat + "{" + i.ToString() + "}";
                             }
                             // string.Format calls each value's ToString with the current culture,
                             // so dates and decimals follow the user's regional settings; DBNull
                             // becomes an empty field.
-                            _leFichier.WriteLine(string.Format(_leFormat, attributs));
+                            leFichier.WriteLine(string.Format(leFormat, attributs));
                         }
                         // A write error when the last lines reach the disk is shown like any other
                         // export error.
-                        _leFichier.Flush();
+                        leFichier.Flush();
                     }
                     catch (Exception ex)
                     {
@@ -149,7 +149,7 @@ namespace LEDDA_HAD
                         //fermeture des fichiers
                         // Close releases the file handle even when writing failed partway, so the
                         // user can overwrite or delete the incomplete file.
-                        _leFichier.Close();
+                        leFichier.Close();
                     }
 
                     // Reached only when every row was written, because any failure skips straight
@@ -171,7 +171,7 @@ namespace LEDDA_HAD
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void xmlToolStripMenuItem_Click(object sender, EventArgs e)
+        private void mniXml_Click(object sender, EventArgs e)
         {
             try
             {
@@ -206,16 +206,16 @@ namespace LEDDA_HAD
         private void frmReportView_Load(object sender, EventArgs e)
         {
             //recupération repertoire de travail
-            string _leRepXmlRps = _repertoireTravail + "xml\\";
+            string leRepXmlRps = _repertoireTravail + "xml\\";
             //on teste si le fichier existe
-            if (!File.Exists(_leRepXmlRps + "ListeRPSS.html"))
+            if (!File.Exists(leRepXmlRps + "ListeRPSS.html"))
             {
                 // The form stays open with an empty browser, so printing then prints a blank page.
                 MessageBox.Show("Le fichier contenant la liste des rpss est introuvable");
                 return;
             }
             //recuperation du fichier de la liste des RPSS
-            Settings.Default.FichierListeRPSS = _leRepXmlRps + "ListeRPSS.html";
+            Settings.Default.FichierListeRPSS = leRepXmlRps + "ListeRPSS.html";
             //lancement de la page
             wbRapport.Url = new Uri(Settings.Default.FichierListeRPSS);
         }
@@ -292,7 +292,7 @@ namespace LEDDA_HAD
             mniXml.Size = new System.Drawing.Size(126, 58);
             mniXml.Text = "Xml";
             mniXml.ToolTipText = "Export format xml";
-            mniXml.Click += new EventHandler(xmlToolStripMenuItem_Click);
+            mniXml.Click += new EventHandler(mniXml_Click);
             //
             // btnImprimer
             //
