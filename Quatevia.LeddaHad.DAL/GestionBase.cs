@@ -419,9 +419,9 @@ namespace Quatevia.LeddaHad.DAL
         /// <param name="Requete"></param>
         /// <param name="reader"></param>
         /// <param name="debutdecoup"></param>
-        /// <param name="findecoup"></param>
+        /// <param name="longueurdecoup"></param>
         /// <returns></returns>
-        public bool InsertionParFichier(string Requete, StreamReader reader, int[] debutdecoup, int[] findecoup)
+        public bool InsertionParFichier(string Requete, StreamReader reader, int[] debutdecoup, int[] longueurdecoup)
         {
             SQLiteTransaction transaction = null;
 
@@ -447,7 +447,7 @@ namespace Quatevia.LeddaHad.DAL
                     {
                         // A line shorter than start plus length throws
                         // ArgumentOutOfRangeException, which rolls back the whole file.
-                        _cmd.Parameters[i].Value = ligne.Substring(debutdecoup[i] - 1, findecoup[i]).Trim();
+                        _cmd.Parameters[i].Value = ligne.Substring(debutdecoup[i] - 1, longueurdecoup[i]).Trim();
                     }
                     if (_cmd.ExecuteNonQuery() == 0)
                     {
